@@ -27,11 +27,6 @@ namespace QkAppBox
                     editable = true;
                 }
             }
-            if (xmlFile == null)
-            {
-                return;
-            }
-
             TextBox text = new TextBox();
             text.Multiline = true;
             text.ScrollBars = ScrollBars.Both;

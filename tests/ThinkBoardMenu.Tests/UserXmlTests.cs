@@ -36,10 +36,7 @@ namespace ThinkBoardMenu.Tests
             UserXml setting = new UserXml();
             Directory.CreateDirectory(Path.GetDirectoryName(setting.UserSettingXml));
             File.WriteAllText(setting.UserSettingXml, user);
-            if (temp != null)
-            {
-                File.WriteAllText(setting.TempSettingXml, temp);
-            }
+            File.WriteAllText(setting.TempSettingXml, temp);
             return setting;
         }
 
