@@ -113,16 +113,16 @@ namespace ThinkBoardMenu
         public bool IsTempXmlChanged()
         {
             // Byte-by-byte comparison. For user "ab" and temp "abc", the loop finds no mismatch
-            // and the extra read below returns true. A read error is swallowed and returns what
-            // was found so far.
+            // and the extra read below returns true.
             bool result = false;
 
-            // Both streams are opened before the try, so a missing file throws to the caller
-            // instead of returning false.
+            // A missing file or a read error throws to the caller instead of returning false,
+            // and the streams opened so far are closed.
             IO.FileStream userStream = new IO.FileStream(UserSettingXml, IO.FileMode.Open);
-            IO.FileStream tempStream = new IO.FileStream(TempSettingXml, IO.FileMode.Open);
+            IO.FileStream tempStream = null;
             try
             {
+                tempStream = new IO.FileStream(TempSettingXml, IO.FileMode.Open);
                 int userData = -1;
                 int tempData = -1;
 
@@ -150,11 +150,13 @@ namespace ThinkBoardMenu
                     result = true;
                 }
             }
-            catch {}
             finally
             {
                 userStream.Close();
-                tempStream.Close();
+                if (tempStream != null)
+                {
+                    tempStream.Close();
+                }
             }
 
             return result;

@@ -65,6 +65,16 @@ namespace ThinkBoardMenu.Tests
         }
 
         [Fact]
+        public void ComparisonErrorReachesCallerAndReleasesUserFile()
+        {
+            UserXml setting = CreateFiles("<Menu />", "<Menu />");
+            File.Delete(setting.TempSettingXml);
+
+            Assert.Throws<FileNotFoundException>(() => setting.IsTempXmlChanged());
+            File.WriteAllText(setting.UserSettingXml, "<Menu><User /></Menu>");
+        }
+
+        [Fact]
         public void SavedEditsReplaceUserFileAndWorkingFileIsDeleted()
         {
             UserXml setting = CreateFiles("<Menu />", "<Menu><Item /></Menu>");
