@@ -71,6 +71,7 @@ namespace ThinkBoardMenu.Tests
             File.Delete(setting.TempSettingXml);
 
             Assert.Throws<FileNotFoundException>(() => setting.IsTempXmlChanged());
+            // Mono refuses this write with a sharing violation while the user file is still open.
             File.WriteAllText(setting.UserSettingXml, "<Menu><User /></Menu>");
         }
 
