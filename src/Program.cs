@@ -62,7 +62,7 @@ namespace ThinkBoardMenu
                 }
 
                 // ランチャー起動
-                Process process = lancherStart(setting);
+                Process process = launcherStart(setting);
                 // A null process means the launcher was missing or not started. The temp file is
                 // still deleted below.
                 if (process != null)
@@ -114,7 +114,7 @@ namespace ThinkBoardMenu
         /// ランチャー起動
         /// </summary>
         /// <param name="setting">システム情報</param>
-        static private Process lancherStart(UserXml setting)
+        static private Process launcherStart(UserXml setting)
         {
             string cmdpath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Properties.Settings.Default.LAUNCHER_EXE);
             if (!IO.File.Exists(cmdpath))
