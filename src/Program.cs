@@ -20,7 +20,7 @@ namespace ThinkBoardMenu
             {
                 // Mutex
                 // 一度起動したら、終了するまで起動できない様にする
-                mutex = new System.Threading.Mutex(false, "Beltaro_ThinkBoardMenu");
+                mutex = new System.Threading.Mutex(false, Common.MutexName);
                 // A timeout of zero tests the named mutex without waiting. False means another
                 // process already holds it.
                 if (!mutex.WaitOne(0, false))
